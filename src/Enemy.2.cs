@@ -271,6 +271,24 @@ public partial class Enemy : GameObj {
 		}
 	}
 
+	/// <summary>
+	/// Runs every physics frame for the type states. The state is the type id (ending in 0) plus an
+	/// AI_* offset: AI_DIE runs the common death. Any other moves walkSpeed along the facing angle,
+	/// and the intro gives way to the default state once the camera target is within camRangeX.
+	/// </summary>
+	void doAI(){
+		if( state % 10 == AI_DIE ){
+			doDie();
+			return;
+		}
+		pos.x += Mathf.Sin( angle ) * walkSpeed;
+		pos.y += Mathf.Cos( angle ) * walkSpeed;
+		transform.position = pos;
+		if( state == introState && Mathf.Abs( pos.x - MapManager.targetCamPos.x ) < MapManager.camRangeX ){
+			setState( defaultState );
+		}
+	}
+
 	void FixedUpdate() {
 		if( flashFrame > 0 ){
 			updateFlash();
