@@ -238,7 +238,7 @@ public partial class Enemy : GameObj {
 					}
 				}
 				if( !skipCorpse ){
-					float sizeR = GameUI.camBound.transform.localScale.y;
+					float sizeR = GameUI.camBound ? GameUI.camBound.transform.localScale.y : 1;
 
 					objCorpse = Instantiate( objDie, transform.position, transform.rotation )as GameObject;
 					objCorpse.transform.SetParent( transform.parent );

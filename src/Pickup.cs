@@ -48,11 +48,9 @@ public class Pickup : GameObj {
 			spin.x = -3;
 		}
 
-		// With camBound set, coins get its y scale applied twice. A y scale of 2 makes them 4×
-		// larger.
+		// With camBound set, coins get its y scale. A y scale of 2 makes them 2× larger.
 		if( name.StartsWith("itemcoin") ){
 			isRecyclable = true;
-			transform.localScale *= GameUI.camBound.transform.localScale.y;
 			objectID = "coin";
 			if( GameUI.camBound ){
 				transform.localScale *= GameUI.camBound.transform.localScale.y;
@@ -147,8 +145,10 @@ public class Pickup : GameObj {
 			if( stateFrame == 1 ){
 				vel.x = -0.4f + Common.Rnd( 0.8f );
 				vel.y = -0.2f + Common.Rnd( 0.6f );
-				vel.x *= GameUI.camBound.transform.localScale.x;
-				vel.y *= GameUI.camBound.transform.localScale.y;
+				if( GameUI.camBound ){
+					vel.x *= GameUI.camBound.transform.localScale.x;
+					vel.y *= GameUI.camBound.transform.localScale.y;
+				}
 				invFrame = Common.FrameCount() + 40;
 				GetComponent<SphereCollider>().enabled = false;
 			}

@@ -118,7 +118,8 @@ public class EnemyTests {
 
 	[Fact]
 	public void DeathPaysCoinsLargestFirstLeavesACorpseAndGivesXP () {
-		// 1000 hp and no boss title, so it pays its own 1000 coins.
+		// 1000 hp and no boss title, so it pays its own 1000 coins. No camera bound is set.
+		GameUI.camBound = null;
 		Enemy enemy = Place("bossbehemoth@20,0");
 		enemy.objDie = new GameObject("corpse");
 		enemy.objDie.AddComponent<Corpse>();
@@ -139,6 +140,7 @@ public class EnemyTests {
 
 	[Fact]
 	public void BossPaysThroughGameUIClearingTheStageWithBurstingCoins () {
+		GameUI.camBound = null;
 		Player player = Player.GetMyPlayer();
 		player.transform.position = player.pos = Vector3.up * 100;
 		Enemy boss = Place("bosscrushinator@20,0");

@@ -22,10 +22,17 @@ public class PickupTests {
 		Pickup marker = Place("itemrespawn@30,20"), heart = Place("itemheart@12.34,-3.06");
 		Scene.Frame();
 		Assert.False(behind);
-		Assert.Equal(new Vector3(4, 4, 4), coin.startScale);
+		Assert.Equal(new Vector3(2, 2, 2), coin.startScale);
 		Assert.Equal("coin", coin.objectID);
 		Assert.Equal(Pickup.ST_RESPAWN, marker.state);
 		Assert.Same(heart, MapManager.objectMap["p12.3_-3.1"]);
+
+		// With no camera bound a coin keeps its own scale.
+		GameUI.camBound = null;
+		coin = Place("itemcoin10@20,20");
+		Scene.Frame();
+		Assert.Equal(new Vector3(1, 1, 1), coin.startScale);
+		Assert.Equal("coin", coin.objectID);
 	}
 
 	[Fact]
