@@ -238,8 +238,6 @@ public partial class Enemy : GameObj {
 					}
 				}
 				if( !skipCorpse ){
-					float sizeR = GameUI.camBound ? GameUI.camBound.transform.localScale.y : 1;
-
 					objCorpse = Instantiate( objDie, transform.position, transform.rotation )as GameObject;
 					objCorpse.transform.SetParent( transform.parent );
 

@@ -34,8 +34,6 @@ public class Pickup : GameObj {
 			return;
 		}
 
-		Player player = Player.GetMyPlayer();
-
 		transform.eulerAngles = Vector3.zero;
 		GetComponent<Rigidbody>().useGravity = false;
 
@@ -69,7 +67,7 @@ public class Pickup : GameObj {
 			float pixelX = Mathf.RoundToInt( transform.position.x * 10 ) / 10.0f;
 			float pixelY = Mathf.RoundToInt( transform.position.y * 10 ) / 10.0f;
 
-			rndID = Mathf.RoundToInt( (float)(pixelX + pixelY ) );
+			rndID = Mathf.RoundToInt( pixelX + pixelY );
 			objectID = "p" + pixelX + "_" + pixelY;
 			MapManager.addObjectID( objectID, this );
 		}
@@ -121,8 +119,8 @@ public class Pickup : GameObj {
 			// The revive marker starts drifting left after 780 frames, or after 1200 while a boss
 			// is present. Once it is camRangeX+5 behind the camera, or the stage is cleared, the
 			// revive happens anyway.
-			int respawnDist = GameUI.bossList.Count > 0 ? 1200 : 780;
-			if( stateFrame > respawnDist ){
+			int respawnWait = GameUI.bossList.Count > 0 ? 1200 : 780;
+			if( stateFrame > respawnWait ){
 				pos.x -= 0.1f;
 			}
 			pos.z = MapManager.targetCamPos.z;
