@@ -143,7 +143,7 @@ public partial class Enemy : GameObj {
 
 		if( stateFrame == 1 ){
 
-			string sndName = "explode" + (int)(1+Common.Rnd(2));
+			string sndName = "explode" + (1+Common.Rnd(2));
 			Common.PlayExplodeSound( sndName );
 
 			if( name.Equals("bosscrushinator")){

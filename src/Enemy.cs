@@ -235,11 +235,11 @@ public partial class Enemy : GameObj {
 		}
 		if (name == "behemothspawner") {
 			defaultState = BOSSBEHEMOTHSPAWNER;
-			hp = maxHP = (10)*GameUI.aiHPRatio;
+			hp = maxHP = 10*GameUI.aiHPRatio;
 		}
 		if (name == "behemothturretsmall") {
 			defaultState = BOSSBEHEMOTHTURRETSMALL;
-			hp = maxHP = (30)*GameUI.aiHPRatio;
+			hp = maxHP = 30*GameUI.aiHPRatio;
 		}
 		if (name == "behemothturretlarge") {
 			defaultState = BOSSBEHEMOTHTURRETLARGE;
@@ -254,11 +254,11 @@ public partial class Enemy : GameObj {
 			// objLink must hold at least two entries. The thruster's starting scale is read from
 			// entry 1.
 			startScale = objLink[1].transform.localScale;
-			hp = maxHP = (30)*GameUI.aiHPRatio;
+			hp = maxHP = 30*GameUI.aiHPRatio;
 		}
 		if (name.StartsWith("enemyturretring")) {
 			defaultState = ENEMYTURRETRING;
-			hp = maxHP = (5)*GameUI.aiHPRatio;
+			hp = maxHP = 5*GameUI.aiHPRatio;
 		}
 		
 		
@@ -330,7 +330,7 @@ public partial class Enemy : GameObj {
 		
 		if (name=="enemyturrettower") {
 			defaultState = ENEMYTURRETTOWER;
-			hp = maxHP = (10)*GameUI.aiHPRatio;
+			hp = maxHP = 10*GameUI.aiHPRatio;
 		}
 		if (name=="enemyturrettower2") {
 			defaultState = ENEMYTURRETTOWER;
@@ -398,7 +398,7 @@ public partial class Enemy : GameObj {
 		}
 		if (name=="enemyspawner1") {
 			defaultState = ENEMYSPAWNER1;
-			hp = maxHP = (12)*GameUI.aiHPRatio;
+			hp = maxHP = 12*GameUI.aiHPRatio;
 			rewardRatio = 0.5f;
 		}
 		
@@ -438,7 +438,7 @@ public partial class Enemy : GameObj {
 		if (name=="enemybomber1") {
 			defaultState = ENEMYBOMBER1;
 			walkSpeed = defaultWalkSpeed = 1.2f;
-			hp = (15)*GameUI.aiHPRatio;
+			hp = 15*GameUI.aiHPRatio;
 		}
 		
 		if (name=="enemytower1") {
@@ -448,14 +448,14 @@ public partial class Enemy : GameObj {
 		
 		if (name.StartsWith("buildingp")) {
 			teamID = -1;
-			damage = baseDamage = (0);
-			hp = (8+8*GameUI.aiHPRatio);
+			damage = baseDamage = 0;
+			hp = 8+8*GameUI.aiHPRatio;
 			rigidbody.isKinematic = false;
 			isTargetable = false;
 			rewardRatio = 0.3f;
 		}
 		if (name.StartsWith("stage3car")) {
-			damage = baseDamage = (0);
+			damage = baseDamage = 0;
 			isTargetable = false;
 		}
 
@@ -465,9 +465,9 @@ public partial class Enemy : GameObj {
 			defaultState = BOSSBLACKBIRD;
 		    introState = BOSSBLACKBIRD+AI_INTRO;
 			if (GameUI.difficulty == 0)
-				damage = baseDamage = (15*GameUI.aiDamageRatio);
+				damage = baseDamage = 15*GameUI.aiDamageRatio;
             else
-				damage = baseDamage = (20*GameUI.aiDamageRatio);
+				damage = baseDamage = 20*GameUI.aiDamageRatio;
 			walkSpeed = 0.15f;
             hp = maxHP = 30 + 280 * GameUI.bossHPRatio;
 			if (GameUI.mapID == 8) {
@@ -487,7 +487,7 @@ public partial class Enemy : GameObj {
 		}
 		
 		if (name.StartsWith("stage4door")) {
-			damage = baseDamage = (0);
+			damage = baseDamage = 0;
 			hp = 40*GameUI.aiHPRatio;
 			isTargetable = false;
 		}
@@ -699,7 +699,7 @@ public partial class Enemy : GameObj {
 		if (name=="enemyboulder1") {
 			defaultState = ENEMYBOULDER1;
 		    dieState = ENEMYBOULDER1+AI_DIE;
-			hp = maxHP = (11)*GameUI.aiHPRatio;
+			hp = maxHP = 11*GameUI.aiHPRatio;
 			walkSpeed = 0.07f+Common.Rnd(0.04f);
 		}
 		
